@@ -153,8 +153,8 @@ public class GuiUtils
 
 			textures[0] = Textures.t_num[0];
 			textures[1] = Textures.t_num[0];
-			textures[3] = GetNumberTexture(int_number, 3);
-			textures[4] = GetNumberTexture(int_number, 2);
+			textures[3] = Textures.t_num[int_number / 100 % 10];
+			textures[4] = Textures.t_num[int_number / 10 % 10];
 			textures[5] = GetNumberTexture(int_number, 1);
 		}
 		else if (record < 100000)
