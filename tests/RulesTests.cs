@@ -1,0 +1,56 @@
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The rules that need no scene: the record string, the levels and the digit textures.
+public class RulesTests
+{
+	[Theory]
+	[InlineData(42.195f, "42.195")]
+	[InlineData(5.03f, "05.030")]
+	[InlineData(7.004f, "07.004")]
+	[InlineData(0.5f, "00.500")]
+	public void RecordGoesToTextAndBack(float record, string text)
+	{
+		Assert.Equal(text, Data.RecordFloatToStr(record));
+		Assert.Equal(record, Data.RecordStrToFloat(text), 3);
+	}
+
+	[Theory]
+	[InlineData(0, 1, 1000, 0, 0)]
+	[InlineData(999, 1, 1, 0, 0)]
+	[InlineData(1000, 2, 3000, 1, 0)]
+	[InlineData(4000, 3, 5000, 3, 0)]
+	[InlineData(9000, 4, 8000, 3, 1)]
+	[InlineData(17000, 5, 0, 3, 3)]
+	public void LevelFollowsTheAliensLifted(int total, int level, int reminder, int catcher, int thunder)
+	{
+		Data.weapon = new int[Data.WEAPON_COUNT];
+		Data.total_alien_count = total;
+		Assert.Equal(level, Data.GetLevel());
+		Assert.Equal(reminder, Data.GetNextLevelReminder());
+		Assert.Equal(new[] { 0, catcher, thunder }, Data.weapon);
+	}
+
+	[Fact]
+	public void NumberTexturesLeaveLeadingDigitsBlank()
+	{
+		Textures.Init();
+		Assert.Equal("num_5", GuiUtils.GetNumberTexture(145, 1).name);
+		Assert.Equal("num_1", GuiUtils.GetNumberTexture(145, 3).name);
+		Assert.Null(GuiUtils.GetNumberTexture(145, 4));
+		Assert.Equal("num_0", GuiUtils.GetNumberTexture(1000, 2).name);
+	}
+
+	[Theory]
+	[InlineData(42.195f, "4,2,dot,1,9,5")]
+	[InlineData(5.03f, "0,5,dot,0,3,0")]
+	[InlineData(0.05f, "0,0,dot,0,5,0")]
+	public void TimeTexturesShowEveryDigit(float time, string digits)
+	{
+		Textures.Init();
+		Texture2D[] textures = GuiUtils.GetFloatTextures(time);
+		Assert.Equal(digits, string.Join(",", System.Array.ConvertAll(textures, texture => texture?.name.Substring(4))));
+	}
+}
