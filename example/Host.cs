@@ -10,13 +10,9 @@ public static class Host
 {
 	public static readonly string commands = "tap X Y | drag X1 Y1 X2 Y2 [X3 Y3 X4 Y4] | wait S | back | quit";
 
-	// A start: the scripts' statics as a new process has them (Unity reloads them on play), the scene, its first frame.
+	// A start: the scene and its first frame.
 	public static void Start()
 	{
-		foreach (Type type in typeof(Manager).Assembly.GetTypes())
-		{
-			if (!type.IsGenericTypeDefinition) type.TypeInitializer?.Invoke(null, null);
-		}
 		Player.Reset();
 		Screen.width = 640;
 		Screen.height = 960;
