@@ -266,7 +266,7 @@ public class AlienManager : MonoBehaviour
 				}
 			}else{
 				//ufo thunder
-				if(hit.collider.gameObject.name == "ufo" && game.weapon == 2)
+				if(hit.collider.gameObject.name == "ufo" && game.weapon == 2 && hit.collider.transform.parent == transform.parent)
 				{
 					game.thunder = true;
 					StartCoroutine(ShakeCamera());
