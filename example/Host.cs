@@ -50,7 +50,7 @@ public static class Host
 		game.catcher_audio.AddComponent<AudioSource>();
 		game.prefab = Ufo(10, 2);
 		game.prefab_mini = Ufo(1, 2);
-		game.prefab_big = Ufo(30, 1.5f);
+		game.prefab_big = Ufo(30, 1.2f);
 		Player.Prefab(game.prefab.gameObject);
 		Player.Prefab(game.prefab_mini.gameObject);
 		Player.Prefab(game.prefab_big.gameObject);

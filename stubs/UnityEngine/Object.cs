@@ -35,6 +35,11 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
+		public override string ToString()
+		{
+			return name + " (" + GetType().FullName + ")";
+		}
+
 		// Taken out at the end of the frame, with its children.
 		public static void Destroy(Object obj)
 		{
