@@ -217,6 +217,7 @@ public class Game : MonoBehaviour
 		{
 			weapon_data[k] = Data.weapon[k];
 		}
+		bgm = (GameObject.Find("BGM") as GameObject);
 		state = GAME_COUNT;
 		StartCoroutine_Auto(CountUp());
 	}
