@@ -56,6 +56,7 @@ public static class Host
 		Player.Prefab(game.prefab_big.gameObject);
 		game.mover[0] = Ufo(10, 2);
 		game.mover[0].transform.parent = root.transform;
+		game.mover[0].alien_manager.game = game;
 		return root;
 	}
 
