@@ -135,7 +135,7 @@ public class GuiUtils
 	public static Texture2D[] GetFloatTextures(float number)
 	{
 		Texture2D[] textures = new Texture2D[6];
-		float record = number * 1000;
+		float record = (float)Math.Round(number * 1000);
 
 		textures[2] = Textures.t_num_dot;
 

@@ -225,7 +225,7 @@ public static class Data
 	{
 		int[] n = new int[6];
 
-		float f = r * 1000;
+		float f = (float)System.Math.Round(r * 1000);
 		int million = 0;
 		int k = 0;
 
