@@ -11,10 +11,12 @@ public class RulesTests
 	[InlineData(5.03f, "05.030")]
 	[InlineData(7.004f, "07.004")]
 	[InlineData(0.5f, "00.500")]
+	[InlineData(32.1f, "32.100")]
 	public void RecordGoesToTextAndBack(float record, string text)
 	{
 		Assert.Equal(text, Data.RecordFloatToStr(record));
 		Assert.Equal(record, Data.RecordStrToFloat(text), 3);
+		Assert.Equal(text, Data.RecordFloatToStr(Data.RecordStrToFloat(text)));
 	}
 
 	[Theory]
@@ -47,6 +49,7 @@ public class RulesTests
 	[InlineData(42.195f, "4,2,dot,1,9,5")]
 	[InlineData(5.03f, "0,5,dot,0,3,0")]
 	[InlineData(0.05f, "0,0,dot,0,5,0")]
+	[InlineData(32.1f, "3,2,dot,1,0,0")]
 	public void TimeTexturesShowEveryDigit(float time, string digits)
 	{
 		Textures.Init();
