@@ -5,7 +5,8 @@ using System.Text.RegularExpressions;
 using System.Reflection.Emit;
 using UnityEngine;
 
-// Starts the game through the start's scene builder, with a prefs file of the test's own, and keeps what it prints.
+// Starts the game through the start's scene builder, with a prefs file of the test's own, and keeps what it
+// prints (errors too).
 public static class Play
 {
 	public static StringWriter console;
@@ -27,12 +28,14 @@ public static class Play
 		{
 			if (type.TypeInitializer == null || type.IsGenericTypeDefinition) continue;
 			DynamicMethod initialize = new DynamicMethod("initialize", null, null, type.Module, true);
-			initialize.GetILGenerator().Emit(OpCodes.Call, type.TypeInitializer);
-			initialize.GetILGenerator().Emit(OpCodes.Ret);
+			ILGenerator code = initialize.GetILGenerator();
+			code.Emit(OpCodes.Call, type.TypeInitializer);
+			code.Emit(OpCodes.Ret);
 			initialize.Invoke(null, null);
 		}
 		console = new StringWriter();
 		Console.SetOut(console);
+		Console.SetError(console);
 		Host.Start();
 	}
 

@@ -141,7 +141,7 @@ public class RoundTests
 		Play.Tap("b_no");
 		Play.Run("wait 4");
 		Assert.Equal(Game.GAME_PLAY, Play.game.state);
-		Assert.Equal("", Play.console.ToString().Contains("Exception") ? "exception" : "");
+		Assert.DoesNotContain("Exception", Play.console.ToString());
 	}
 
 	[Fact]
