@@ -11,9 +11,8 @@ public class Size {
 		this.h = h;
 		this.wh = w/2;
 		this.hh = h/2;
-		float i = w/h;
-		if ( !( i <= (float)SAMPLE_RATIO ) )
-			ratio_type = RATIO_TYPE.HEIGHT;
+		float i = (float)UnityEngine.Screen.width/UnityEngine.Screen.height;
+		ratio_type = !( i <= (float)SAMPLE_RATIO ) ? RATIO_TYPE.HEIGHT : RATIO_TYPE.WIDTH;
 	}
 	[NonSerialized]
 	public static int SAMPLE_WIDTH = 640;
