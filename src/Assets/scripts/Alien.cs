@@ -5,7 +5,7 @@ public class Alien : UnityEngine.MonoBehaviour
 	public int UFO_ID = default(int);
 	public UnityEngine.GameObject image = default(UnityEngine.GameObject);
 	public bool putting = default(bool);
-	public int __index = default(int);
+	public int texture_index = default(int);
 	public float time = default(float);
 	public UnityEngine.Vector3 default_pos = new UnityEngine.Vector3(0f, 0f, 0f);
 	public Alien()
@@ -22,7 +22,7 @@ public class Alien : UnityEngine.MonoBehaviour
 		if (putting) 
 		{
 			int slowdown = 3;
-			if (!(time < 0.02f * slowdown) && __index < 1) 
+			if (!(time < 0.02f * slowdown) && texture_index < 1) 
 			{
 				AlienManager alienManager = (AlienManager)transform.parent.GetComponent(typeof(AlienManager));
 				alienManager.AlienFinished(this);
@@ -30,7 +30,7 @@ public class Alien : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (!(time < 0.02f * slowdown) && __index < 2) 
+				if (!(time < 0.02f * slowdown) && texture_index < 2) 
 				{
 					ChangeTexture(2);
 					float newY = transform.position.y + 0.02f;
@@ -38,7 +38,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.04f * slowdown) && __index < 3) 
+				else if (!(time < 0.04f * slowdown) && texture_index < 3) 
 				{
 					ChangeTexture(3);
 					float newY = transform.position.y + 0.02f;
@@ -46,7 +46,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.06f * slowdown) && __index < 4) 
+				else if (!(time < 0.06f * slowdown) && texture_index < 4) 
 				{
 					ChangeTexture(4);
 					float newY = transform.position.y + 0.04f;
@@ -54,7 +54,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.08f * slowdown) && __index < 5) 
+				else if (!(time < 0.08f * slowdown) && texture_index < 5) 
 				{
 					ChangeTexture(5);
 					float newY = transform.position.y + 0.04f;
@@ -62,7 +62,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.1f * slowdown) && __index < 6) 
+				else if (!(time < 0.1f * slowdown) && texture_index < 6) 
 				{
 					ChangeTexture(6);
 					float newY = transform.position.y + 0.04f;
@@ -70,7 +70,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.12f * slowdown) && __index < 7) 
+				else if (!(time < 0.12f * slowdown) && texture_index < 7) 
 				{
 					ChangeTexture(7);
 					float newY = transform.position.y + 0.02f;
@@ -78,7 +78,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.2f * slowdown) && __index < 8) 
+				else if (!(time < 0.2f * slowdown) && texture_index < 8) 
 				{
 					ChangeTexture(8);
 					float newY = transform.position.y + 2f;
@@ -86,20 +86,20 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.25f * slowdown) && __index < 9)
+				else if (!(time < 0.25f * slowdown) && texture_index < 9)
 				{
 					ChangeTexture(9);
 				}
 				else
 				{
-					if (!(time < 0.3f * slowdown) && __index < 10) 
+					if (!(time < 0.3f * slowdown) && texture_index < 10) 
 					{
 						ChangeTexture(10);
 						StartCoroutine_Auto(Finish());
 					}
 				}
 			}
-			if (__index >= 7)
+			if (texture_index >= 7)
 			{
 				float riseSpeed = 50 * transform.lossyScale.y;
 				transform.Translate(UnityEngine.Vector3.up * UnityEngine.Time.deltaTime * riseSpeed);
@@ -191,7 +191,7 @@ public class Alien : UnityEngine.MonoBehaviour
 				}
 			}
 		}
-		__index = index;
+		texture_index = index;
 	}
 	
 	public virtual System.Collections.IEnumerator Finish()
