@@ -1,12 +1,12 @@
 [System.Serializable]
 public class Alien : UnityEngine.MonoBehaviour
 {
-	public int ID = default(int);
-	public int UFO_ID = default(int);
-	public UnityEngine.GameObject image = default(UnityEngine.GameObject);
-	public bool putting = default(bool);
-	public int texture_index = default(int);
-	public float time = default(float);
+	public int ID;
+	public int UFO_ID;
+	public UnityEngine.GameObject image;
+	public bool putting;
+	public int texture_index;
+	public float time;
 	public UnityEngine.Vector3 default_pos = new UnityEngine.Vector3(0f, 0f, 0f);
 	public Alien()
 	{
@@ -22,7 +22,7 @@ public class Alien : UnityEngine.MonoBehaviour
 		if (putting) 
 		{
 			int slowdown = 3;
-			if (!(time < 0.02f * slowdown) && texture_index < 1) 
+			if (time >= 0.02f * slowdown && texture_index < 1) 
 			{
 				AlienManager alienManager = (AlienManager)transform.parent.GetComponent(typeof(AlienManager));
 				alienManager.AlienFinished(this);
@@ -30,7 +30,7 @@ public class Alien : UnityEngine.MonoBehaviour
 			}
 			else
 			{
-				if (!(time < 0.02f * slowdown) && texture_index < 2) 
+				if (time >= 0.02f * slowdown && texture_index < 2) 
 				{
 					ChangeTexture(2);
 					float newY = transform.position.y + 0.02f;
@@ -38,7 +38,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.04f * slowdown) && texture_index < 3) 
+				else if (time >= 0.04f * slowdown && texture_index < 3) 
 				{
 					ChangeTexture(3);
 					float newY = transform.position.y + 0.02f;
@@ -46,7 +46,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.06f * slowdown) && texture_index < 4) 
+				else if (time >= 0.06f * slowdown && texture_index < 4) 
 				{
 					ChangeTexture(4);
 					float newY = transform.position.y + 0.04f;
@@ -54,7 +54,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.08f * slowdown) && texture_index < 5) 
+				else if (time >= 0.08f * slowdown && texture_index < 5) 
 				{
 					ChangeTexture(5);
 					float newY = transform.position.y + 0.04f;
@@ -62,7 +62,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.1f * slowdown) && texture_index < 6) 
+				else if (time >= 0.1f * slowdown && texture_index < 6) 
 				{
 					ChangeTexture(6);
 					float newY = transform.position.y + 0.04f;
@@ -70,7 +70,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.12f * slowdown) && texture_index < 7) 
+				else if (time >= 0.12f * slowdown && texture_index < 7) 
 				{
 					ChangeTexture(7);
 					float newY = transform.position.y + 0.02f;
@@ -78,7 +78,7 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.2f * slowdown) && texture_index < 8) 
+				else if (time >= 0.2f * slowdown && texture_index < 8) 
 				{
 					ChangeTexture(8);
 					float newY = transform.position.y + 2f;
@@ -86,13 +86,13 @@ public class Alien : UnityEngine.MonoBehaviour
 					position.y = newY;
 					transform.position = position;
 				}
-				else if (!(time < 0.25f * slowdown) && texture_index < 9)
+				else if (time >= 0.25f * slowdown && texture_index < 9)
 				{
 					ChangeTexture(9);
 				}
 				else
 				{
-					if (!(time < 0.3f * slowdown) && texture_index < 10) 
+					if (time >= 0.3f * slowdown && texture_index < 10) 
 					{
 						ChangeTexture(10);
 						StartCoroutine_Auto(Finish());
@@ -112,73 +112,72 @@ public class Alien : UnityEngine.MonoBehaviour
 	
 	public virtual void ChangeTexture(int index)
 	{
-		int selected = index;
-		if (selected == 0)
+		if (index == 0)
 		{
-			image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_0;
+			image.renderer.material.mainTexture = Textures.t_alien_0;
 		}
 		else
 		{
-			if (selected == 1) 
+			if (index == 1) 
 			{
-				image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_1_0;
+				image.renderer.material.mainTexture = Textures.t_alien_1_0;
 			}
 			else
 			{
-				if (selected == 2) 
+				if (index == 2) 
 				{
-					image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_1_1;
+					image.renderer.material.mainTexture = Textures.t_alien_1_1;
 				}
 				else
 				{
-					if (selected == 3) 
+					if (index == 3) 
 					{
-						image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_1_2;
+						image.renderer.material.mainTexture = Textures.t_alien_1_2;
 					}
 					else
 					{
-						if (selected == 4) 
+						if (index == 4) 
 						{
-							image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_2_0;
+							image.renderer.material.mainTexture = Textures.t_alien_2_0;
 						}
 						else
 						{
-							if (selected == 5) 
+							if (index == 5) 
 							{
-								image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_2_1;
+								image.renderer.material.mainTexture = Textures.t_alien_2_1;
 							}
 							else
 							{
-								if (selected == 6) 
+								if (index == 6) 
 								{
-									image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_2_2;
+									image.renderer.material.mainTexture = Textures.t_alien_2_2;
 								}
 								else
 								{
-									if (selected == 7) 
+									if (index == 7) 
 									{
-										image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_4;
+										image.renderer.material.mainTexture = Textures.t_alien_4;
 									}
 									else
 									{
-										if (selected == 8) 
+										if (index == 8) 
 										{
-											image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_4;
+											image.renderer.material.mainTexture = Textures.t_alien_4;
 										}
 										else
 										{
-											if (selected == 9) 
+											if (index == 9) 
 											{
-												image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_5;
+												image.renderer.material.mainTexture = Textures.t_alien_5;
 											}
 											else
 											{
-												if (selected == 10) 
+												if (index == 10) 
 												{
 													int roll = UnityEngine.Random.Range(0, 100);
 													if (roll % 3 == 0)
 													{
-														image.gameObject.renderer.material.mainTexture = (UnityEngine.Texture)Textures.t_alien_6;
+														image.renderer.material.mainTexture = Textures.t_alien_6;
 													}
 												}
 											}
