@@ -190,9 +190,9 @@ public static class Textures {
 		Textures.t_alien_4 = null;
 		Textures.t_alien_5 = null;
 		Textures.t_alien_6 = null;
-		for ( int i = 0; i < ((System.Array)Textures.t_speech_safe).Length; i++ )
+		for ( int i = 0; i < Textures.t_speech_safe.Length; i++ )
 		Textures.t_speech_safe[i] = null;
-		for ( int i = 0; i < ((System.Array)Textures.t_speech_panic).Length; i++ )
+		for ( int i = 0; i < Textures.t_speech_panic.Length; i++ )
 		Textures.t_speech_panic[i] = null;
 		Textures.t_game_weapon_swipe = null;
 		Textures.t_game_weapon_catcher = null;

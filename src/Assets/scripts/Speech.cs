@@ -21,8 +21,7 @@ public class Speech : MonoBehaviour {
 		this.isPlay = false;
 	}
 	public virtual void Update() {
-		bool a = true;
-		if ( this.isPlay == a && ! this.particleSystem.isPlaying ) {
+		if ( this.isPlay && ! this.particleSystem.isPlaying ) {
 			this.particleSystem.renderer.material.mainTexture = null;
 			this.isPlay = false;
 		}
