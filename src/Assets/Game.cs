@@ -264,25 +264,25 @@ public class Game : MonoBehaviour
 				StartCoroutine_Auto(PlayUpdate());
 				if (Input.GetMouseButtonDown(0))
 				{
-					Vector3 touchPos = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-					if (GuiResources.game_stop.rect.Contains(touchPos))
+					Vector3 point = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+					if (GuiResources.game_stop.rect.Contains(point))
 					{
 						GuiResources.game_stop.Start(GuiUtils.GUI_CLICK);
 					}
 					if (state == GAME_PLAY)
 					{
-						if (GuiResources.game_weapon_swipe.rect.Contains(touchPos))
+						if (GuiResources.game_weapon_swipe.rect.Contains(point))
 						{
 							GuiResources.game_weapon_swipe.Start(GuiUtils.GUI_CLICK);
 						}
-						else if (GuiResources.game_weapon_catcher.rect.Contains(touchPos))
+						else if (GuiResources.game_weapon_catcher.rect.Contains(point))
 						{
 							if (weapon_data[1] != 0)
 							{
 								GuiResources.game_weapon_catcher.Start(GuiUtils.GUI_CLICK);
 							}
 						}
-						else if (GuiResources.game_weapon_thunder.rect.Contains(touchPos) && weapon_data[2] != 0)
+						else if (GuiResources.game_weapon_thunder.rect.Contains(point) && weapon_data[2] != 0)
 						{
 							GuiResources.game_weapon_thunder.Start(GuiUtils.GUI_CLICK);
 						}
@@ -290,8 +290,8 @@ public class Game : MonoBehaviour
 				}
 				else if (Input.GetMouseButtonUp(0))
 				{
-					Vector3 touchPos2 = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-					if (GuiResources.game_stop.rect.Contains(touchPos2))
+					Vector3 point = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+					if (GuiResources.game_stop.rect.Contains(point))
 					{
 						audio.Play();
 						bgm.audio.Stop();
@@ -308,19 +308,19 @@ public class Game : MonoBehaviour
 					}
 					if (state == GAME_PLAY)
 					{
-						if (GuiResources.game_weapon_swipe.rect.Contains(touchPos2))
+						if (GuiResources.game_weapon_swipe.rect.Contains(point))
 						{
 							GuiResources.game_weapon_swipe.Start(GuiUtils.GUI_CLICK);
 							weapon = 0;
 						}
-						else if (GuiResources.game_weapon_catcher.rect.Contains(touchPos2))
+						else if (GuiResources.game_weapon_catcher.rect.Contains(point))
 						{
 							if (weapon_data[1] != 0)
 							{
 								SwitchWeapon(1);
 							}
 						}
-						else if (GuiResources.game_weapon_thunder.rect.Contains(touchPos2) && weapon_data[2] != 0)
+						else if (GuiResources.game_weapon_thunder.rect.Contains(point) && weapon_data[2] != 0)
 						{
 							SwitchWeapon(2);
 						}
@@ -335,26 +335,26 @@ public class Game : MonoBehaviour
 			{
 				if (Input.GetMouseButtonDown(0))
 				{
-					Vector3 touchPos3 = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-					if (GuiResources.b_yes.rect.Contains(touchPos3))
+					Vector3 point = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+					if (GuiResources.b_yes.rect.Contains(point))
 					{
 						GuiResources.b_yes.Start(GuiUtils.GUI_CLICK);
 					}
-					else if (GuiResources.b_no.rect.Contains(touchPos3))
+					else if (GuiResources.b_no.rect.Contains(point))
 					{
 						GuiResources.b_no.Start(GuiUtils.GUI_CLICK);
 					}
 				}
 				else if (Input.GetMouseButtonUp(0))
 				{
-					Vector3 touchPos4 = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-					if (GuiResources.b_yes.rect.Contains(touchPos4))
+					Vector3 point = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+					if (GuiResources.b_yes.rect.Contains(point))
 					{
 						audio.Play();
 						Textures.StopGameStop();
 						manager.GameFinished();
 					}
-					else if (GuiResources.b_no.rect.Contains(touchPos4))
+					else if (GuiResources.b_no.rect.Contains(point))
 					{
 						audio.Play();
 						bgm.audio.Play();
@@ -390,41 +390,41 @@ public class Game : MonoBehaviour
 		{
 			if (Input.GetMouseButtonDown(0))
 			{
-				Vector3 touchPos5 = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+				Vector3 point = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 				if (cleared)
 				{
-					if (GuiResources.b_back.rect.Contains(touchPos5))
+					if (GuiResources.b_back.rect.Contains(point))
 					{
 						GuiResources.b_back.Start(GuiUtils.GUI_CLICK);
 					}
-					else if (GuiResources.b_tweet.rect.Contains(touchPos5))
+					else if (GuiResources.b_tweet.rect.Contains(point))
 					{
 						GuiResources.b_tweet.Start(GuiUtils.GUI_CLICK);
 					}
 				}
-				else if (GuiResources.b_failure_back.rect.Contains(touchPos5))
+				else if (GuiResources.b_failure_back.rect.Contains(point))
 				{
 					GuiResources.b_failure_back.Start(GuiUtils.GUI_CLICK);
 				}
 			}
 			else if (Input.GetMouseButtonUp(0))
 			{
-				Vector3 touchPos6 = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
+				Vector3 point = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 				if (cleared)
 				{
-					if (GuiResources.b_back.rect.Contains(touchPos6))
+					if (GuiResources.b_back.rect.Contains(point))
 					{
 						audio.Play();
 						Textures.StopCleared();
 						manager.GameFinished();
 					}
-					else if (GuiResources.b_tweet.rect.Contains(touchPos6))
+					else if (GuiResources.b_tweet.rect.Contains(point))
 					{
 						audio.Play();
 						WebMediator.DoTweet(Data.GetTweetStr(time));
 					}
 				}
-				else if (GuiResources.b_failure_back.rect.Contains(touchPos6))
+				else if (GuiResources.b_failure_back.rect.Contains(point))
 				{
 					audio.Play();
 					Textures.StopCleared();
@@ -623,10 +623,10 @@ public class Game : MonoBehaviour
 			{
 				GuiResources.game_time[i].Draw(cur_times[i]);
 			}
-			int ufo_count = TOTAL_ALIEN - total_alien_count;
-			GuiResources.game_count[0].Draw(GuiUtils.GetNumberTexture(ufo_count, 3));
-			GuiResources.game_count[1].Draw(GuiUtils.GetNumberTexture(ufo_count, 2));
-			GuiResources.game_count[2].Draw(GuiUtils.GetNumberTexture(ufo_count, 1));
+			int aliens_left = TOTAL_ALIEN - total_alien_count;
+			GuiResources.game_count[0].Draw(GuiUtils.GetNumberTexture(aliens_left, 3));
+			GuiResources.game_count[1].Draw(GuiUtils.GetNumberTexture(aliens_left, 2));
+			GuiResources.game_count[2].Draw(GuiUtils.GetNumberTexture(aliens_left, 1));
 			GuiResources.game_stop.Draw(Textures.t_game_stop);
 			if (state == GAME_STOP)
 			{
