@@ -217,7 +217,7 @@ public class Game : MonoBehaviour
 		{
 			weapon_data[k] = Data.weapon[k];
 		}
-		bgm = (GameObject.Find("BGM") as GameObject);
+		bgm = GameObject.Find("BGM");
 		state = GAME_COUNT;
 		StartCoroutine_Auto(CountUp());
 	}
@@ -239,7 +239,7 @@ public class Game : MonoBehaviour
 		count_up.Stop();
 		count_up.renderer.material.mainTexture = Textures.t_start_2;
 		count_up.Play();
-		bgm = (GameObject.Find("BGM") as GameObject);
+		bgm = GameObject.Find("BGM");
 		bgm.audio.Play();
 		yield return new WaitForSeconds(1.5f);
 		while (state != GAME_COUNT && state != GAME_PLAY)
@@ -528,11 +528,11 @@ public class Game : MonoBehaviour
 					audio.clip = (Resources.Load("se/cleared") as AudioClip);
 					audio.Play();
 					Data.UpdateTotalAlienCount(total_alien_count);
-					yield return new WaitForSeconds((float)2);
+					yield return new WaitForSeconds(2f);
 					WebMediator.PreloadNendWeb();
 					cleared = true;
 					bgm.audio.Stop();
-					yield return new WaitForSeconds((float)1);
+					yield return new WaitForSeconds(1f);
 					state = GAME_NONE;
 					Textures.StopGame();
 					Textures.StartCleared(true, new_record);
@@ -580,7 +580,7 @@ public class Game : MonoBehaviour
 					index++;
 				}
 			}
-			if (time >= (float)TIME_MAX)
+			if (time >= TIME_MAX)
 			{
 				bgm.audio.Stop();
 				for (int i = 0; i < mover_count; i++)
@@ -592,9 +592,9 @@ public class Game : MonoBehaviour
 				}
 				running = false;
 				time = TIME_MAX;
-				yield return new WaitForSeconds((float)2);
+				yield return new WaitForSeconds(2f);
 				WebMediator.PreloadNendWeb();
-				yield return new WaitForSeconds((float)1);
+				yield return new WaitForSeconds(1f);
 				state = GAME_NONE;
 				Textures.StopGame();
 				Textures.StartCleared(false, false);
