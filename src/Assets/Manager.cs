@@ -156,7 +156,7 @@ public class Manager : MonoBehaviour
 				else if (GuiResources.weapon_next.rect.Contains(point))
 				{
 					int level = Data.GetLevel();
-					if (weapon_pos < 5 && level > weapon_pos)
+					if (weapon_pos < (int)Data.LEVEL.MAX && level > weapon_pos)
 					{
 						GuiResources.weapon_next.Start(GuiUtils.GUI_CLICK);
 					}
@@ -182,7 +182,7 @@ public class Manager : MonoBehaviour
 				else if (GuiResources.weapon_next.rect.Contains(point))
 				{
 					int level = Data.GetLevel();
-					if (weapon_pos < 5 && level > weapon_pos)
+					if (weapon_pos < (int)Data.LEVEL.MAX && level > weapon_pos)
 					{
 						//右ボタン
 						audio.Play();
@@ -290,7 +290,7 @@ public class Manager : MonoBehaviour
 				GuiResources.weapon_prev.Draw(Textures.t_b_prev);
 			}
 			int level = Data.GetLevel();
-			if (weapon_pos < 5 && level > weapon_pos)
+			if (weapon_pos < (int)Data.LEVEL.MAX && level > weapon_pos)
 			{
 				GuiResources.weapon_next.Draw(Textures.t_b_next);
 			}

@@ -47,9 +47,9 @@ public static class Textures {
 	[NonSerialized]
 	public static Texture2D t_alien_6 = null;
 	[NonSerialized]
-	public static Texture2D[] t_speech_safe = new Texture2D[7];
+	public static Texture2D[] t_speech_safe = new Texture2D[Speech.SAFE_AFTER_MAX];
 	[NonSerialized]
-	public static Texture2D[] t_speech_panic = new Texture2D[7];
+	public static Texture2D[] t_speech_panic = new Texture2D[Speech.PANIC_MAX];
 	[NonSerialized]
 	public static Texture2D[] t_num = new Texture2D[10];
 	[NonSerialized]
