@@ -37,7 +37,6 @@ public class GuiUtils
 		if (texture != null)
 		{
 			Color tmp = GUI.color;
-			Rect details = rect;
 
 			if (running == GUI_BRINK)
 			{
@@ -48,7 +47,7 @@ public class GuiUtils
 				Click();
 			}
 
-			GUI.DrawTexture(details, texture);
+			GUI.DrawTexture(rect, texture);
 
 			GUI.color = tmp;
 		}

@@ -305,7 +305,7 @@ public class Manager : MonoBehaviour
 
 			for (int i = 0; i < GuiResources.weapon_nlevel.Length; i++)
 			{
-				GuiResources.weapon_nlevel[i].Draw(GuiUtils.GetNumberTexture(Data.GetNextLevelReminder(), (i + 1)));
+				GuiResources.weapon_nlevel[i].Draw(GuiUtils.GetNumberTexture(next_level, i + 1));
 			}
 		}
 	}
