@@ -114,10 +114,10 @@ public class GuiResources : MonoBehaviour
 			size.w,
 			size.h
 		);
-		float record_time_height = (float)title_record.rect.height * 0.5f;
+		float record_time_height = title_record.rect.height * 0.5f;
 		float record_time_width = record_time_height * (25f / 40f);
-		float record_time_top = title_record.rect.yMin + (float)title_record.rect.height * 0.25f;
-		float record_time_left = (float)title_record.rect.width / 2f;
+		float record_time_top = title_record.rect.yMin + title_record.rect.height * 0.25f;
+		float record_time_left = title_record.rect.width / 2f;
 		title_record_time[0] = new GuiUtils
 		(
 			record_time_left,
@@ -138,8 +138,8 @@ public class GuiResources : MonoBehaviour
 		}
 		//新記録ボタン
 		size = Size.GetRectByWidth(100, 138);
-		record_time_left = (float)padding;
-		record_time_top = title_record.rect.yMin - (float)padding * 2f - size.h;
+		record_time_left = padding;
+		record_time_top = title_record.rect.yMin - padding * 2f - size.h;
 		title_prom = new GuiUtils
 		(
 			record_time_left,
@@ -149,8 +149,8 @@ public class GuiResources : MonoBehaviour
 		);
 		//スタート
 		size = Size.GetRectByWidth(419, 118);
-		record_time_left = -((float)padding * 2);
-		record_time_top = title_record.rect.yMin + (float)title_record.rect.height + (float)padding * 2;
+		record_time_left = -(padding * 2);
+		record_time_top = title_record.rect.yMin + title_record.rect.height + padding * 2;
 		title_start = new GuiUtils
 		(
 			record_time_left,
@@ -160,8 +160,8 @@ public class GuiResources : MonoBehaviour
 		);
 		//武器
 		size = Size.GetRectByWidth(190, 110);
-		record_time_left = title_start.rect.xMin + (float)title_start.rect.width - (float)padding;
-		record_time_top = title_start.rect.yMin + (float)title_start.rect.height / 2 - size.h / 2 + padding / 2;
+		record_time_left = title_start.rect.xMin + title_start.rect.width - padding;
+		record_time_top = title_start.rect.yMin + title_start.rect.height / 2 - size.h / 2 + padding / 2;
 		title_weapon = new GuiUtils
 		(
 			record_time_left,
@@ -173,7 +173,7 @@ public class GuiResources : MonoBehaviour
 		//さらにゲームを楽しもう
 		size = Size.GetRectByWidth(288, 139);
 		record_time_left = width_center - size.w;
-		record_time_top = title_start.rect.yMin + (float)title_start.rect.height;
+		record_time_top = title_start.rect.yMin + title_start.rect.height;
 		title_appc = new GuiUtils
 		(
 			record_time_left,
@@ -204,13 +204,13 @@ public class GuiResources : MonoBehaviour
 		size = Size.GetRectByWidth(309, 69);
 		game_time_back = new GuiUtils(
 			0,
-			(float)padding,
+			padding,
 			size.w,
 			size.h
 		);
 		size = Size.GetRectByWidth(25, 40);
-		record_time_top = game_time_back.rect.yMin + (float)game_time_back.rect.height / 2 - size.h / 2;
-		record_time_left = game_time_back.rect.xMin + (float)game_time_back.rect.width / 3.8f;
+		record_time_top = game_time_back.rect.yMin + game_time_back.rect.height / 2 - size.h / 2;
+		record_time_left = game_time_back.rect.xMin + game_time_back.rect.width / 3.8f;
 
 		game_time[0] = new GuiUtils(
 			record_time_left,
@@ -232,27 +232,27 @@ public class GuiResources : MonoBehaviour
 		size = Size.GetRectByWidth(226, 69);
 		game_count_back = new GuiUtils(
 			width - size.w,
-			(float)padding,
+			padding,
 			size.w,
 			size.h
 		);
 		size = Size.GetRectByWidth(25, 40);
-		record_time_top = game_count_back.rect.yMin + (float)game_count_back.rect.height / 2 - size.h / 2;
-		record_time_left = game_count_back.rect.xMin + (float)game_count_back.rect.width / 3;
+		record_time_top = game_count_back.rect.yMin + game_count_back.rect.height / 2 - size.h / 2;
+		record_time_left = game_count_back.rect.xMin + game_count_back.rect.width / 3;
 		game_count[0] = new GuiUtils(
 			record_time_left,
 			record_time_top,
 			size.w,
 			size.h
 		);
-		record_time_left += (float)size.w;
+		record_time_left += size.w;
 		game_count[1] = new GuiUtils(
 			record_time_left,
 			record_time_top,
 			size.w,
 			size.h
 		);
-		record_time_left += (float)size.w;
+		record_time_left += size.w;
 		game_count[2] = new GuiUtils(
 			record_time_left,
 			record_time_top,
@@ -264,7 +264,7 @@ public class GuiResources : MonoBehaviour
 		size = Size.GetRectByWidth(86, 69);
 		game_stop = new GuiUtils(
 			width - size.w,
-			height - ad_height - (float)padding - size.h,
+			height - ad_height - padding - size.h,
 			size.w,
 			size.h
 		);
@@ -308,7 +308,7 @@ public class GuiResources : MonoBehaviour
 			size.h
 		);
 		size = Size.GetRectByWidth(176, 67);
-		record_time_top = game_stop_prompt.rect.yMin + (float)game_stop_prompt.rect.height / 1.7f;
+		record_time_top = game_stop_prompt.rect.yMin + game_stop_prompt.rect.height / 1.7f;
 		record_time_left = width_center - padding / 2 - size.w;
 		b_yes = new GuiUtils(
 			record_time_left,
@@ -332,7 +332,7 @@ public class GuiResources : MonoBehaviour
 			size.w,
 			size.h
 		);
-		float cleared_back_width = (float)width;
+		float cleared_back_width = width;
 		float height_width_ratio = 1f * height / (1f * width);
 		if (height_width_ratio < 1.6f)
 		{
@@ -348,7 +348,7 @@ public class GuiResources : MonoBehaviour
 		);
 
 
-		cleared_back_width = (float)cleared_back.rect.width * 0.53125f;
+		cleared_back_width = cleared_back.rect.width * 0.53125f;
 		cleared_back_height = cleared_back_width * 0.3068f;
 		record_time_top = cleared_back.rect.yMin + cleared_back.rect.height / 2 - cleared_back_height / 2;
 		cleared_record = new GuiUtils(
@@ -358,10 +358,10 @@ public class GuiResources : MonoBehaviour
 			cleared_back_height
 		);
 
-		record_time_height = (float)cleared_record.rect.height * 0.4f;
+		record_time_height = cleared_record.rect.height * 0.4f;
 		record_time_width = record_time_height * (25f / 40f);
-		record_time_top = cleared_record.rect.yMin + (float)cleared_record.rect.height + (float)padding / 1.5f;
-		record_time_left = cleared_record.rect.xMin + (float)cleared_record.rect.width / 5;
+		record_time_top = cleared_record.rect.yMin + cleared_record.rect.height + padding / 1.5f;
+		record_time_left = cleared_record.rect.xMin + cleared_record.rect.width / 5;
 		cleared_time[0] = new GuiUtils(
 			record_time_left,
 			record_time_top,
@@ -379,9 +379,9 @@ public class GuiResources : MonoBehaviour
 			);
 		}
 
-		cleared_back_width = (float)cleared_back.rect.width * 0.275f;
+		cleared_back_width = cleared_back.rect.width * 0.275f;
 		cleared_back_height = cleared_back_width * 0.3806f;
-		record_time_top = cleared_back.rect.yMin + (float)cleared_back.rect.height - cleared_back_height * 2.1f;
+		record_time_top = cleared_back.rect.yMin + cleared_back.rect.height - cleared_back_height * 2.1f;
 		record_time_left = width_center - cleared_back_width + padding / 2;
 		b_back = new GuiUtils(
 			record_time_left,
@@ -397,7 +397,7 @@ public class GuiResources : MonoBehaviour
 			cleared_back_height
 		);
 
-		record_time_top = cleared_back.rect.yMin + (float)cleared_back.rect.height - cleared_back_height * 2.63f;
+		record_time_top = cleared_back.rect.yMin + cleared_back.rect.height - cleared_back_height * 2.63f;
 		record_time_left = width_center - cleared_back_width / 2;
 		b_failure_back = new GuiUtils(
 			record_time_left,
