@@ -209,13 +209,13 @@ public static class Data
 	// 記録文字列　→　記録数
 	public static float RecordStrToFloat(string r)
 	{
-		int n01 = UnityBuiltins.parseInt(r.Substring(0, 1));
-		int n10 = UnityBuiltins.parseInt(r.Substring(1, 1));
-		int n100 = UnityBuiltins.parseInt(r.Substring(3, 1));
-		int n1000 = UnityBuiltins.parseInt(r.Substring(4, 1));
-		int n10000 = UnityBuiltins.parseInt(r.Substring(5, 1));
+		int tens = UnityBuiltins.parseInt(r.Substring(0, 1));
+		int ones = UnityBuiltins.parseInt(r.Substring(1, 1));
+		int tenths = UnityBuiltins.parseInt(r.Substring(3, 1));
+		int hundredths = UnityBuiltins.parseInt(r.Substring(4, 1));
+		int thousandths = UnityBuiltins.parseInt(r.Substring(5, 1));
 
-		float result = n01 * 10 + n10 + n100 / 10f + n1000 / 100f + n10000 / 1000f;
+		float result = tens * 10 + ones + tenths / 10f + hundredths / 100f + thousandths / 1000f;
 
 		return result;
 	}
@@ -226,7 +226,7 @@ public static class Data
 		int[] n = new int[6];
 
 		float f = (float)System.Math.Round(r * 1000);
-		int million = 0;
+		int seconds = 0;
 		int k = 0;
 
 		if (!(f >= 1000))
@@ -249,18 +249,18 @@ public static class Data
 		{
 			if (!(f >= 10000))
 			{
-				million = (int)(f / 1000);
+				seconds = (int)(f / 1000);
 				k = (int)(f % 1000);
 
-				n[1] = million;
+				n[1] = seconds;
 			}
 			else if (!(f >= 100000))
 			{
-				million = (int)(f / 1000);
+				seconds = (int)(f / 1000);
 				k = (int)(f % 1000);
 
-				n[0] = million / 10 % 10;
-				n[1] = million % 10;
+				n[0] = seconds / 10 % 10;
+				n[1] = seconds % 10;
 			}
 
 			if (k < 10)
