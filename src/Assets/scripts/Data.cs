@@ -139,7 +139,7 @@ public static class Data
 	public static bool UpdateRecord(float new_record)
 	{
 		bool is_updated = false;
-		if (!(new_record >= Data.record))
+		if (new_record < Data.record)
 		{
 			Data.record = new_record;
 
@@ -229,14 +229,14 @@ public static class Data
 		int seconds = 0;
 		int k = 0;
 
-		if (!(f >= 1000))
+		if (f < 1000)
 		{
 			int i = 0;
-			if (!(f >= 100))
+			if (f < 100)
 			{
 				i = (int)f;
 			}
-			else if (!(f >= 1000))
+			else if (f < 1000)
 			{
 				i = (int)f;
 			}
@@ -245,16 +245,16 @@ public static class Data
 			n[4] = i / 10 % 10;
 			n[5] = i % 10;
 		}
-		else if (!(f >= 100000))
+		else if (f < 100000)
 		{
-			if (!(f >= 10000))
+			if (f < 10000)
 			{
 				seconds = (int)(f / 1000);
 				k = (int)(f % 1000);
 
 				n[1] = seconds;
 			}
-			else if (!(f >= 100000))
+			else if (f < 100000)
 			{
 				seconds = (int)(f / 1000);
 				k = (int)(f % 1000);
