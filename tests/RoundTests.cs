@@ -190,7 +190,10 @@ public class RoundTests
 		Play.Start(".CLEARED_RECORD\t42.195\n");
 		Play.StartRound();
 		Mover first = Play.game.mover[0];
-		Play.Run("wait 90", "wait 2.5");
+		Play.Run("wait 90", "wait 2");
+		// Two seconds after time up each UFO grows for half a second, then goes.
+		Assert.True(first != null);
+		Play.Run("wait 0.5");
 		Assert.True(first == null);
 		Play.Run("wait 1");
 		Assert.Equal("black_back cleared_title cleared_failure_back b_back", Play.Drawn());

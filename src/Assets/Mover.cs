@@ -101,7 +101,7 @@ public class Mover : MonoBehaviour
 				else if (state == STATE.GO)
 				{
 					transform.localScale = transform.localScale + new Vector3(0.3f, 0.3f, 0.3f);
-					StartCoroutine_Auto(Finish((int)action_delay_time));
+					StartCoroutine_Auto(Finish(action_delay_time));
 				}
 			}
 			else
@@ -135,7 +135,7 @@ public class Mover : MonoBehaviour
 		}
 	}
 
-	public virtual IEnumerator Finish(int time)
+	public virtual IEnumerator Finish(float time)
 	{
 		yield return new WaitForSeconds(time);
 		UnityEngine.Object.Destroy(gameObject);
