@@ -3,7 +3,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// The rules that need no scene: the record string, the levels and the digit textures.
+// The rules that need no scene: the record string, the levels, the digit textures and the blink.
 public class RulesTests
 {
 	[Theory]
@@ -43,6 +43,23 @@ public class RulesTests
 		Assert.Equal("num_1", GuiUtils.GetNumberTexture(145, 3).name);
 		Assert.Null(GuiUtils.GetNumberTexture(145, 4));
 		Assert.Equal("num_0", GuiUtils.GetNumberTexture(1000, 2).name);
+	}
+
+	[Fact]
+	public void BlinkFadesInHoldsThenFadesOutBeforeItStartsAgain()
+	{
+		GuiUtils blink = new GuiUtils(0, 0, 10, 10);
+		blink.Start(GuiUtils.GUI_BRINK);
+		float[] alpha = new float[250];
+		for (int frame = 0; frame < alpha.Length; frame++)
+		{
+			blink.Draw(new Texture2D());
+			alpha[frame] = blink.change_color.a;
+		}
+		Assert.Equal(0.5f, alpha[62], 1);
+		Assert.Equal(1, alpha[150]);
+		Assert.Equal(0.5f, alpha[218], 1);
+		Assert.True(alpha[249] < 0.05f);
 	}
 
 	[Theory]

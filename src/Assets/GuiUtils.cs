@@ -82,7 +82,7 @@ public class GuiUtils
 		}
 		else
 		{
-			change_color = new Color(1, 1, 1, 3 - frame);
+			change_color = new Color(1, 1, 1, (2 - frame) * 2);
 		}
 		count += 0.008f;
 
