@@ -50,10 +50,11 @@ public class RulesTests
 	{
 		GuiUtils blink = new GuiUtils(0, 0, 10, 10);
 		blink.Start(GuiUtils.GUI_BRINK);
+		Texture2D texture = new Texture2D();
 		float[] alpha = new float[250];
 		for (int frame = 0; frame < alpha.Length; frame++)
 		{
-			blink.Draw(new Texture2D());
+			blink.Draw(texture);
 			alpha[frame] = blink.change_color.a;
 		}
 		Assert.Equal(0.5f, alpha[62], 1);
